@@ -7,9 +7,19 @@ namespace Website_Test_Automation
     {
         static void Main(string[] args)
         {
-            ChromeDriver driver = new ChromeDriver();
+            string site = "http://the-internet.herokuapp.com/";
+            if (args.Length > 0)
+            {
+                site = args[0];
+            }
+            ChromeOptions options = new ChromeOptions();
+            for (int i = 1; i < args.Length; i++)
+            {
+                options.AddArgument(args[i]);
+            }
+            ChromeDriver driver = new ChromeDriver(options);
 
-            driver.Navigate().GoToUrl("http://the-internet.herokuapp.com/");
+            driver.Navigate().GoToUrl(site);
             System.Console.Clear();
             
             
@@ -50,7 +60,7 @@ namespace Website_Test_Automation
             // Infinite Scrolling
             {
                 System.Console.WriteLine("\n\n****************************Test Case 2****************************\n\n");
-                driver.Navigate().GoToUrl("http://the-internet.herokuapp.com/");
+                driver.Navigate().GoToUrl(site);
                 driver.FindElementByCssSelector("li a[href=\"/infinite_scroll\"]").Click();
                 IJavaScriptExecutor jse = driver as IJavaScriptExecutor;
                 jse.ExecuteScript("window.scrollTo(0,document.body.scrollHeight)");
@@ -65,7 +75,7 @@ namespace Website_Test_Automation
             // Key Presses
             {
                 System.Console.WriteLine("\n\n****************************Test Case 3****************************\n\n");
-                driver.Navigate().GoToUrl("http://the-internet.herokuapp.com/");
+                driver.Navigate().GoToUrl(site);
                 driver.FindElementByCssSelector("li a[href=\"/key_presses\"]").Click();
 
                 driver.FindElementById("target").SendKeys(Keys.Shift);
