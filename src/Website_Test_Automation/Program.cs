@@ -62,7 +62,7 @@ namespace Website_Test_Automation
                 System.Console.WriteLine("\n\n****************************Test Case 2****************************\n\n");
                 driver.Navigate().GoToUrl(site);
                 driver.FindElementByCssSelector("li a[href=\"/infinite_scroll\"]").Click();
-                IJavaScriptExecutor jse = driver as IJavaScriptExecutor;
+                IJavaScriptExecutor jse = driver;
                 jse.ExecuteScript("window.scrollTo(0,document.body.scrollHeight)");
                 System.Threading.Thread.Sleep(1000);
                 jse.ExecuteScript("window.scrollTo(0,document.body.scrollHeight)");
